@@ -246,7 +246,7 @@ namespace Calralio.ProjectLocalizer
             WriteLocalizers(props, file);
 
             StreamWriter outputFile = new StreamWriter(
-                props.OutputDirectory + "\\" + Path.GetFileName(file.SourcePath),
+                Path.Combine(props.OutputDirectory, Path.GetFileName(file.SourcePath)),
                 false,
                 props.Encoding);
 
@@ -509,7 +509,7 @@ namespace Calralio.ProjectLocalizer
                         if (templateBlock.Length > 0)
                         {
                             StreamWriter outputFile = new StreamWriter(
-                                props.LocalizersDir + "\\" + filename.ToString(),
+                                Path.Combine(props.LocalizersDir, filename.ToString()),
                                 false,
                                 props.Encoding);
 

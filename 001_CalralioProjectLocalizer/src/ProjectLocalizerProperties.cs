@@ -169,9 +169,7 @@ namespace Calralio.ProjectLocalizer
 				}
 				else
 				{
-					// Joins with a Windows backslash and does not check whether TemplatesDir
-					// already ends with one.
-					return templatesDir + "\\" + template;
+					return System.IO.Path.Combine(templatesDir, template);
 				}
 			}
 			set { template = value; }
@@ -227,7 +225,7 @@ namespace Calralio.ProjectLocalizer
 		/// The default places the localizer folder inside the default OutputDirectory "Localized";
 		/// changing one default does not change the other.
 		/// </summary>
-		private string localizersDir = "Localized\\Localizers";
+		private string localizersDir = System.IO.Path.Combine("Localized", "Localizers");
 		private string languageName = "English";
 		private string template = "hard.txt";
 		private InputModes inputType = InputModes.Files;

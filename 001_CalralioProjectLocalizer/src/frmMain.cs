@@ -79,7 +79,7 @@ namespace Calralio.ProjectLocalizer {
 		private void frmMain_Load(object sender, EventArgs e) { 
 			// This default is written before the properties are shown in the grid, so the user
 			// sees it and can override it.
-			props.TemplatesDir = Application.StartupPath + @"\templates"; // Default templates dir path
+			props.TemplatesDir = System.IO.Path.Combine(Application.StartupPath, "templates"); // Default templates dir path
 			gridProperties.SelectedObject = props;
 		}
 

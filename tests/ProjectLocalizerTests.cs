@@ -1,0 +1,103 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.IO;
+using Calralio.ProjectLocalizer;
+using Microsoft.CSharp;
+using Xunit;
+
+namespace Calralio.Tests
+{
+    using ProjectLocalizer = Calralio.ProjectLocalizer.ProjectLocalizer;
+
+    public class ProjectLocalizerTests
+    {
+        /// <summary>
+        /// Writes each source as SourceN.cs into a new folder and processes them with the shipped
+        /// templates, as "Process Files" does.
+        /// </summary>
+        static List<PreProcessedSourceFile> Process(ProjectLocalizerProperties props, params string[] sources)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string[] files = new string[sources.Length];
+            for (int i = 0; i < sources.Length; i++)
+            {
+                files[i] = Path.Combine(dir, "Source" + i + ".cs");
+                File.WriteAllText(files[i], sources[i]);
+            }
+            props.InputFiles = files;
+            props.TemplatesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
+            return ProjectLocalizer.PreProcess(props);
+        }
+
+        static string OutputFile(ProjectLocalizerProperties props, string name)
+        {
+            return File.ReadAllText(Path.Combine(props.InputDirectory, props.OutputDirectory, name));
+        }
+
+        static CompilerErrorCollection CompileOutput(ProjectLocalizerProperties props)
+        {
+            string[] sources = Directory.GetFiles(Path.Combine(props.InputDirectory, props.OutputDirectory), "*.cs", SearchOption.AllDirectories);
+            return new CSharpCodeProvider().CompileAssemblyFromFile(new CompilerParameters { WarningLevel = 0 }, sources).Errors;
+        }
+
+        [Fact]
+        public void HardTemplateReplacesChosenLiteralsWithLocalizerGetters()
+        {
+            ProjectLocalizerProperties props = new ProjectLocalizerProperties();
+            List<PreProcessedSourceFile> files = Process(props,
+                "class A\n{\n    string a = \"Hello world\";\n    string b = \"Keep me\";\n}\n",
+                "class B { string c = @\"C:\\Good bye\"; }\n");
+            files[0].AllStrings[1].CreateAndUse = false;
+
+            ProjectLocalizer.Write(props, files);
+
+            Assert.Equal("using Calralio.ProjectLocalizers.LC;" + Environment.NewLine +
+                "class A\n{\n    string a = LC.Localizer.Source0_HelloWorld;\n    string b = \"Keep me\";\n}\n",
+                OutputFile(props, "Source0.cs"));
+            Assert.Contains("class B { string c = LC.Localizer.Source1_CGoodBye; }", OutputFile(props, "Source1.cs"));
+            string localizer = OutputFile(props, Path.Combine("Localizers", "HardCodedLocalization.Source0.cs"));
+            Assert.Contains("public string Source0_HelloWorld", localizer);
+            Assert.Contains("get { return \"Hello world\"; }", localizer);
+            Assert.DoesNotContain("Keep me", localizer);
+            Assert.Contains("string Source1_CGoodBye { get; }", OutputFile(props, Path.Combine("Localizers", "IHardCodedLocalization.Source1.cs")));
+            Assert.Empty(CompileOutput(props));
+        }
+
+        [Fact]
+        public void XmlTemplateWritesStringsThatXmlLocalizerReads()
+        {
+            ProjectLocalizerProperties props = new ProjectLocalizerProperties();
+            props.Template = "xml.txt";
+            List<PreProcessedSourceFile> files = Process(props,
+                "class A { string a = \"Fish & chips <b> \\\"fried\\\"\"; string b = \"Second\"; }\n");
+            string first = files[0].AllStrings[0].VariableName, second = files[0].AllStrings[1].VariableName;
+
+            ProjectLocalizer.Write(props, files);
+
+            Assert.Contains("string a = LC.Localizer[\"" + first + "\"];", OutputFile(props, "Source0.cs"));
+            XmlLocalizer localizer = new XmlLocalizer(Path.Combine(props.InputDirectory, props.LocalizersDir), "English");
+            Assert.Equal(new string[] { "English" }, localizer.Languages);
+            Assert.Equal("Fish & chips <b> \"fried\"", localizer[first]);
+            Assert.Equal("Second", localizer[second]);
+        }
+
+        [Fact]
+        public void XmlLocalizerMatchesLanguagesCaseInsensitivelyAndReportsWhatIsMissing()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "A.xml"),
+                "<localizer><language name=\"English\"><string id=\"Hi\">Hello</string></language></localizer>");
+
+            XmlLocalizer localizer = new XmlLocalizer(dir, "english");
+
+            Assert.Equal("Hello", localizer["Hi"]);
+            Assert.Throws<XmlLocalizer.LocalizationEntryNotFoundException>(() => localizer["Bye"]);
+            localizer.ActionOnEntryNotFound = XmlLocalizer.OnErrorActions.Ignore;
+            Assert.Equal("[Bye]", localizer["Bye"]);
+            Assert.Throws<XmlLocalizer.LanguageNotFoundException>(() => new XmlLocalizer(dir, "Polish"));
+        }
+    }
+}
