@@ -66,6 +66,28 @@ namespace Calralio.Tests
         }
 
         [Fact]
+        public void HardTemplateGivesCompleteLocalizersForASourceWithNoString()
+        {
+            ProjectLocalizerProperties props = new ProjectLocalizerProperties();
+            List<PreProcessedSourceFile> files = Process(props, "class Program { static int n = 5; }");
+
+            ProjectLocalizer.Write(props, files);
+
+            Assert.EndsWith("{" + Environment.NewLine + "    }" + Environment.NewLine + "}" + Environment.NewLine,
+                OutputFile(props, Path.Combine("Localizers", "IHardCodedLocalization.Source0.cs")));
+            Assert.Empty(CompileOutput(props));
+        }
+
+        [Fact]
+        public void NumbersLinesFromOne()
+        {
+            List<PreProcessedSourceFile> files = Process(new ProjectLocalizerProperties(),
+                "class A\n{\n    string a = \"Hi\";\n}\n");
+
+            Assert.Equal(3, files[0].AllStrings[0].LineNumber);
+        }
+
+        [Fact]
         public void XmlTemplateWritesStringsThatXmlLocalizerReads()
         {
             ProjectLocalizerProperties props = new ProjectLocalizerProperties();

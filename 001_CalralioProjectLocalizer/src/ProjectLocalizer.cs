@@ -90,7 +90,7 @@ namespace Calralio.ProjectLocalizer
         private static PreProcessedSourceFile PreProcess(ProjectLocalizerProperties props, string srcFile)
         {
             char prevc = '\0', c;
-            int lineno = 0;
+            int lineno = 1;
             StreamReader sr;
             bool esc;
             bool escIgnore = false;
@@ -344,7 +344,9 @@ namespace Calralio.ProjectLocalizer
                         // qualifying string, and each pass starts at i + 1, so the character right
                         // after "$loop$" (typically a newline) is never written.
                         i++;
-                        int newIndex = i;
+                        // One pass of the body into StreamWriter.Null finds the index after
+                        // $endLoop$, so a loop with no qualifying string writes nothing.
+                        int newIndex = ProcessTemplate(i + 1, template, StreamWriter.Null, null, props, allStrings, file);
                         foreach (PreProcessedSourceFile.StringBlock block in allStrings)
                         {
                             // Only strings with a usable name that were marked for a resource are
@@ -355,9 +357,7 @@ namespace Calralio.ProjectLocalizer
                                 newIndex = ProcessTemplate(i + 1, template, writer, block, props, allStrings, file);
                             }
                         }
-                        // newIndex keeps its start value when no string qualifies, so the loop
-                        // body is then written once with currentBlock left as it was. Otherwise
-                        // the outer expansion resumes after $endLoop$.
+                        // The outer expansion resumes after $endLoop$.
                         i = newIndex;
                     }
                     else if (cmd.ToString() == "endLoop")

@@ -147,10 +147,11 @@ namespace Calralio.ProjectLocalizer {
 		}
 
 		private void lstFiles_ItemCheck(object sender, ItemCheckEventArgs e) {
+			((PreProcessedSourceFile)lstFiles.Items[e.Index]).Included = e.NewValue == CheckState.Checked;
 		}
 
 		/// <summary>
-		/// Included is synced from the check state of the selected item only, on click.
+		/// Included is also synced from the check state of the selected item on click.
 		/// </summary>
 		private void lstFiles_Click(object sender, EventArgs e) {
 			if (lstFiles.SelectedIndex > -1)
