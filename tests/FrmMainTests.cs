@@ -1,4 +1,3 @@
-using System.IO;
 using System.Windows.Forms;
 using Calralio.ProjectLocalizer;
 using Xunit;
@@ -15,15 +14,12 @@ namespace Calralio.Tests
         [Fact]
         public void UncheckingAFileLeavesItOutOfGeneration()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "A.cs"), "class A { string a = \"Hello\"; }\n");
-            File.WriteAllText(Path.Combine(dir, "B.cs"), "class B { string b = \"Bye\"; }\n");
             using (frmMain form = new frmMain())
             {
                 form.Show();
                 ProjectLocalizerProperties props = (ProjectLocalizerProperties)Find<PropertyGrid>(form, "gridProperties").SelectedObject;
-                props.InputFiles = new string[] { Path.Combine(dir, "A.cs"), Path.Combine(dir, "B.cs") };
+                props.InputFiles = ProjectLocalizerTests.WriteSources(
+                    "class A { string a = \"Hello\"; }\n", "class B { string b = \"Bye\"; }\n");
                 Find<Button>(form, "butStart").PerformClick();
                 CheckedListBox files = Find<CheckedListBox>(form, "lstFiles");
 

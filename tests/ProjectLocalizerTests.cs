@@ -12,21 +12,34 @@ namespace Calralio.Tests
 
     public class ProjectLocalizerTests
     {
-        /// <summary>
-        /// Writes each source as SourceN.cs into a new folder and processes them with the shipped
-        /// templates, as "Process Files" does.
-        /// </summary>
-        static List<PreProcessedSourceFile> Process(ProjectLocalizerProperties props, params string[] sources)
+        internal static string NewFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Writes each source as SourceN.cs into a new folder and returns their paths.
+        /// </summary>
+        internal static string[] WriteSources(params string[] sources)
+        {
+            string dir = NewFolder();
             string[] files = new string[sources.Length];
             for (int i = 0; i < sources.Length; i++)
             {
                 files[i] = Path.Combine(dir, "Source" + i + ".cs");
                 File.WriteAllText(files[i], sources[i]);
             }
-            props.InputFiles = files;
+            return files;
+        }
+
+        /// <summary>
+        /// Processes the sources with the shipped templates, as "Process Files" does.
+        /// </summary>
+        static List<PreProcessedSourceFile> Process(ProjectLocalizerProperties props, params string[] sources)
+        {
+            props.InputFiles = WriteSources(sources);
             props.TemplatesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
             return ProjectLocalizer.PreProcess(props);
         }
@@ -108,8 +121,7 @@ namespace Calralio.Tests
         [Fact]
         public void XmlLocalizerMatchesLanguagesCaseInsensitivelyAndReportsWhatIsMissing()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
+            string dir = NewFolder();
             File.WriteAllText(Path.Combine(dir, "A.xml"),
                 "<localizer><language name=\"English\"><string id=\"Hi\">Hello</string></language></localizer>");
 
