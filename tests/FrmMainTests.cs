@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows.Forms;
 using Calralio.ProjectLocalizer;
 using Xunit;
@@ -27,6 +28,45 @@ namespace Calralio.Tests
 
                 Assert.False(((PreProcessedSourceFile)files.Items[0]).Included);
                 Assert.True(((PreProcessedSourceFile)files.Items[1]).Included);
+            }
+        }
+
+        [Fact]
+        public void ShowFullPathsCanBeClearedBeforeTheFirstProcessing()
+        {
+            using (frmMain form = new frmMain())
+            {
+                form.Show();
+                ProjectLocalizerProperties props = (ProjectLocalizerProperties)Find<PropertyGrid>(form, "gridProperties").SelectedObject;
+                props.InputFiles = ProjectLocalizerTests.WriteSources("class A { }\n");
+
+                Find<CheckBox>(form, "chkShowFullPaths").Checked = false;
+                Find<Button>(form, "butStart").PerformClick();
+
+                Assert.Equal("Source0.cs", Find<CheckedListBox>(form, "lstFiles").Items[0].ToString());
+            }
+        }
+
+        [Fact]
+        public void AnEditInASortedGridGoesToTheStringOnThatRow()
+        {
+            using (frmMain form = new frmMain())
+            {
+                form.Show();
+                ProjectLocalizerProperties props = (ProjectLocalizerProperties)Find<PropertyGrid>(form, "gridProperties").SelectedObject;
+                props.InputFiles = ProjectLocalizerTests.WriteSources("class A { string z = \"Zebra\"; string a = \"Apple\"; }\n");
+                Find<Button>(form, "butStart").PerformClick();
+                CheckedListBox files = Find<CheckedListBox>(form, "lstFiles");
+                files.SelectedIndex = 0;
+                DataGridView grid = Find<DataGridView>(form, "gridStrings");
+                grid.Sort(grid.Columns["colString"], ListSortDirection.Ascending);
+
+                grid.CurrentCell = grid["colVariable", 0];
+                grid.BeginEdit(false);
+                grid.EditingControl.Text = "Fruit";
+                grid.EndEdit();
+
+                Assert.Equal("Fruit", ((PreProcessedSourceFile)files.Items[0]).AllStrings[1].VariableName);
             }
         }
     }

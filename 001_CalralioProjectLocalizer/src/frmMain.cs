@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Calralio.ProjectLocalizer {
 	/// <summary>
 	/// Main window. preFiles holds the result of the last processing run. allStrings is the literal
-	/// list of the file selected in lstFiles, and grid row i always maps to allStrings[i].
+	/// list of the file selected in lstFiles, and each grid row's Tag holds its StringBlock.
 	/// </summary>
 	public  class frmMain : Form {
 		ProjectLocalizerProperties props = new ProjectLocalizerProperties();
@@ -92,13 +92,13 @@ namespace Calralio.ProjectLocalizer {
 				gridStrings.Rows.Clear();
 				// Add strings from the selected file to the grid
 				allStrings = file.AllStrings;
-				// Rows are added in list order. CellEndEdit depends on this because it finds the
-				// StringBlock by row index.
+				// Each row keeps its StringBlock in Tag, so CellEndEdit finds it even after the
+				// user sorts the grid by a column.
 				foreach (PreProcessedSourceFile.StringBlock sb in allStrings)
 				{
 					// The argument order must match the column order: Create, Use, C & U, Line,
 					// Text, Variable.
-					gridStrings.Rows.Add(sb.CreateResource, sb.UseInSourceFile, sb.CreateAndUse, sb.LineNumber, sb.BlockContent, sb.VariableName);
+					gridStrings.Rows[gridStrings.Rows.Add(sb.CreateResource, sb.UseInSourceFile, sb.CreateAndUse, sb.LineNumber, sb.BlockContent, sb.VariableName)].Tag = sb;
 				}
 			}
 		}
@@ -122,28 +122,31 @@ namespace Calralio.ProjectLocalizer {
 		private void gridStrings_CellEndEdit(object sender, DataGridViewCellEventArgs e) {
 			if (allStrings != null && lstFiles.SelectedIndex != -1)
 			{
+				PreProcessedSourceFile.StringBlock block = (PreProcessedSourceFile.StringBlock)gridStrings.Rows[e.RowIndex].Tag;
 				// Columns are matched by name, not index. The bool casts assume the checkbox cell
 				// already holds a value.
 				switch (gridStrings.Columns[e.ColumnIndex].Name)
 				{
 					case "colVariable":
-						allStrings[e.RowIndex].VariableName = (string)gridStrings[e.ColumnIndex, e.RowIndex].Value;
+						block.VariableName = (string)gridStrings[e.ColumnIndex, e.RowIndex].Value;
 						break;
 					case "colUse":
-						allStrings[e.RowIndex].UseInSourceFile = (bool)gridStrings[e.ColumnIndex, e.RowIndex].Value;
+						block.UseInSourceFile = (bool)gridStrings[e.ColumnIndex, e.RowIndex].Value;
 						break;
 					case "colCreateAndUse":
-						allStrings[e.RowIndex].CreateAndUse = (bool)gridStrings[e.ColumnIndex, e.RowIndex].Value;
+						block.CreateAndUse = (bool)gridStrings[e.ColumnIndex, e.RowIndex].Value;
 						break;
 					case "colCreate":
-						allStrings[e.RowIndex].CreateResource = (bool)gridStrings[e.ColumnIndex, e.RowIndex].Value;
+						block.CreateResource = (bool)gridStrings[e.ColumnIndex, e.RowIndex].Value;
 						break;
 				}
 			}
 		}
 
 		private void chkShowFullPaths_CheckedChanged(object sender, EventArgs e) {
-			LoadFileList();
+			// Before the first "Process Files" there is no file list to show again.
+			if (preFiles != null)
+				LoadFileList();
 		}
 
 		private void lstFiles_ItemCheck(object sender, ItemCheckEventArgs e) {
