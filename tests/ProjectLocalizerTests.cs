@@ -119,6 +119,69 @@ namespace Calralio.Tests
         }
 
         [Fact]
+        public void XmlTemplateStoresEachLiteralAsTheProgramWouldSeeIt()
+        {
+            ProjectLocalizerProperties props = new ProjectLocalizerProperties();
+            props.Template = "xml.txt";
+            props.LocalizeEmptyStrings = true;
+            List<PreProcessedSourceFile> files = Process(props,
+                "class A { string a = \"C:\\\\new\\\\tab\"; string b = @\"C:\\new \"\"x\"\"\"; string c = \"\"; }\n");
+            List<PreProcessedSourceFile.StringBlock> strings = files[0].AllStrings;
+            strings[2].CreateResource = true;
+
+            ProjectLocalizer.Write(props, files);
+
+            XmlLocalizer localizer = new XmlLocalizer(Path.Combine(props.InputDirectory, props.LocalizersDir), "English");
+            Assert.Equal(@"C:\new\tab", localizer[strings[0].VariableName]);
+            Assert.Equal(@"C:\new ""x""", localizer[strings[1].VariableName]);
+            Assert.Equal("", localizer[strings[2].VariableName]);
+        }
+
+        [Fact]
+        public void ReadsAnAtSignStringAsOneLiteralOnlyWhenAllowed()
+        {
+            List<PreProcessedSourceFile> files = Process(new ProjectLocalizerProperties(),
+                "class A { string s = @\"say \"\"hi\"\"\"; }\n");
+            ProjectLocalizerProperties props = new ProjectLocalizerProperties();
+            props.AllowIgnoreEscape = false;
+            List<PreProcessedSourceFile> plain = Process(props, "class A { string s = @\"Hi\"; }\n");
+
+            Assert.Equal(new string[] { "@\"say \"\"hi\"\"\"" }, files[0].AllStrings.ConvertAll(block => block.BlockContent));
+            Assert.Equal(new string[] { "\"Hi\"" }, plain[0].AllStrings.ConvertAll(block => block.BlockContent));
+        }
+
+        [Fact]
+        public void WritesBackALiteralThatIsNotOffered()
+        {
+            ProjectLocalizerProperties props = new ProjectLocalizerProperties();
+            List<PreProcessedSourceFile> files = Process(props, "\"Lead\" starts this file;\n");
+
+            ProjectLocalizer.Write(props, files);
+
+            Assert.EndsWith("\"Lead\" starts this file;\n", OutputFile(props, "Source0.cs"));
+        }
+
+        [Fact]
+        public void SameNamedSourcesInSubdirectoriesKeepTheirOwnOutputs()
+        {
+            ProjectLocalizerProperties props = new ProjectLocalizerProperties();
+            props.InputType = ProjectLocalizerProperties.InputModes.Directory;
+            props.ScanSubDirectories = true;
+            props.InputDirectory = NewFolder();
+            props.TemplatesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates");
+            Directory.CreateDirectory(Path.Combine(props.InputDirectory, "Sub"));
+            File.WriteAllText(Path.Combine(props.InputDirectory, "Program.cs"), "class A { string a = \"Top\"; }\n");
+            File.WriteAllText(Path.Combine(props.InputDirectory, "Sub", "Program.cs"), "class B { string b = \"Inner\"; }\n");
+
+            ProjectLocalizer.Write(props, ProjectLocalizer.PreProcess(props));
+
+            Assert.Contains("Program_Top;", OutputFile(props, "Program.cs"));
+            Assert.Contains("Program_Inner;", OutputFile(props, Path.Combine("Sub", "Program.cs")));
+            Assert.Contains("\"Top\"", OutputFile(props, Path.Combine("Localizers", "HardCodedLocalization.Program.cs")));
+            Assert.Contains("\"Inner\"", OutputFile(props, Path.Combine("Localizers", "HardCodedLocalization.Sub.Program.cs")));
+        }
+
+        [Fact]
         public void XmlLocalizerMatchesLanguagesCaseInsensitivelyAndReportsWhatIsMissing()
         {
             string dir = NewFolder();

@@ -108,9 +108,10 @@ namespace Calralio.ProjectLocalizer
 
                 if (isInComment == isInCommentState.None)
                 {
-                    // An opening quote or '@' starts a string block. Text gathered before it is
-                    // flushed as a code block that carries the current line number.
-                    if (c == props.QuoteChar || c == '@')
+                    // An opening quote, or '@' when such strings are allowed, starts a string
+                    // block. Text gathered before it is flushed as a code block that carries the
+                    // current line number.
+                    if (c == props.QuoteChar || (c == '@' && props.AllowIgnoreEscape))
                     {
                         if (whole.Length > 0)
                         {
@@ -149,8 +150,9 @@ namespace Calralio.ProjectLocalizer
                             c = Convert.ToChar(sr.Read());
                             block.Append(c);
                             // A backslash escapes only the next character, so \\ followed by a
-                            // quote still ends the string.
-                            if ((!escIgnore) && (!esc) && (c == '\\'))
+                            // quote still ends the string. In a verbatim string a doubled quote
+                            // stands for one quote, so its first half escapes the second.
+                            if ((!esc) && ((!escIgnore && c == '\\') || (escIgnore && c == props.QuoteChar && sr.Peek() == props.QuoteChar)))
                             {
                                 esc = true;
                             }
@@ -168,13 +170,17 @@ namespace Calralio.ProjectLocalizer
                         }
 
                         // A string block is recorded only if code came right before it or empty
-                        // strings are allowed. Otherwise the literal is not added to FileContent
-                        // at all, so it disappears from the written output.
+                        // strings are allowed. Otherwise the literal is kept as a code block, so it
+                        // is written out unchanged.
                         if (whole.Length > 0 || props.LocalizeEmptyStrings)
                         {
                             PreProcessedSourceFile.StringBlock stringBlock =
                                 new PreProcessedSourceFile.StringBlock(block.ToString(), lineno, file);
                             file.FileContent.Add(stringBlock);
+                        }
+                        else
+                        {
+                            file.FileContent.Add(new PreProcessedSourceFile.CodeBlock(block.ToString(), lineno));
                         }
 
                         escIgnore = false;
@@ -245,8 +251,12 @@ namespace Calralio.ProjectLocalizer
             // can replace props.getter from the template, and both are used just below.
             WriteLocalizers(props, file);
 
+            // A file from a subdirectory of InputDirectory goes to the same subdirectory of
+            // OutputDirectory, so files of the same name don't overwrite each other.
+            string outputPath = Path.Combine(props.OutputDirectory, RelativeSourcePath(props, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(outputPath));
             StreamWriter outputFile = new StreamWriter(
-                Path.Combine(props.OutputDirectory, Path.GetFileName(file.SourcePath)),
+                outputPath,
                 false,
                 props.Encoding);
 
@@ -273,6 +283,16 @@ namespace Calralio.ProjectLocalizer
             }
 
             outputFile.Close();
+        }
+
+        /// <summary>
+        /// Returns the source's path relative to InputDirectory, or its file name when it lies
+        /// elsewhere.
+        /// </summary>
+        private static string RelativeSourcePath(ProjectLocalizerProperties props, PreProcessedSourceFile file)
+        {
+            string root = props.InputDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return file.SourcePath.StartsWith(root) ? file.SourcePath.Substring(root.Length) : Path.GetFileName(file.SourcePath);
         }
 
         /// <summary>
@@ -385,10 +405,11 @@ namespace Calralio.ProjectLocalizer
                         else if (cmd.ToString() == "contentXml")
                         {
                             string tmp = currentBlock.BlockContent;
+                            bool verbatim = tmp.StartsWith("@\"");
 
                             // Strips the literal's delimiters: @" for verbatim strings, or a
-                            // single leading quote. The length checks keep a lone quote from
-                            // becoming an empty string before the closing-quote test.
+                            // single leading quote, then the closing quote, so "" gives an empty
+                            // value.
                             if (tmp.StartsWith("@\"") && (tmp.Length > 2))
                             {
                                 tmp = tmp.Substring(2);
@@ -398,7 +419,7 @@ namespace Calralio.ProjectLocalizer
                                 tmp = tmp.Substring(1);
                             }
 
-                            if (tmp.EndsWith("\"") && (tmp.Length > 1))
+                            if (tmp.EndsWith("\"") && (tmp.Length > 0))
                             {
                                 tmp = tmp.Substring(0, tmp.Length - 1);
                             }
@@ -412,15 +433,25 @@ namespace Calralio.ProjectLocalizer
                             sb.Replace(">", "&gt;");
                             // The C# escape sequences are turned back into the characters they
                             // stand for, so the XML holds the runtime text. For example, "a\tb"
-                            // becomes a, a tab, then b.
-                            sb.Replace("\\\"", "\"");
-                            sb.Replace("\\t", "\t");
-                            sb.Replace("\\n", "\n");
-                            sb.Replace("\\r", "\r");
-                            sb.Replace("\\'", "'");
-                            sb.Replace("\\b", "\b");
-                            sb.Replace("\\a", "\a");
-                            sb.Replace("\\v", "\v");
+                            // becomes a, a tab, then b. They are read once from the left, so
+                            // "\\t" gives a backslash and t. A verbatim string has no escapes;
+                            // only its doubled quotes stand for one quote.
+                            if (verbatim)
+                            {
+                                sb.Replace("\"\"", "\"");
+                            }
+                            else
+                            {
+                                for (int k = 0; k < sb.Length - 1; k++)
+                                {
+                                    int escape = "\"tnr'bav\\".IndexOf(sb[k + 1]);
+                                    if (sb[k] == '\\' && escape != -1)
+                                    {
+                                        sb.Remove(k, 1);
+                                        sb[k] = "\"\t\n\r'\b\a\v\\"[escape];
+                                    }
+                                }
+                            }
 
                             writer.Write(sb.ToString());
                         }
@@ -494,8 +525,10 @@ namespace Calralio.ProjectLocalizer
                     {
                         templateBlock = new StringBuilder();
 
+                        // A source in a subdirectory names its localizers after its relative
+                        // path, so "Sub/Program.cs" gives "Sub.Program".
                         filename = line.Substring("### FILE".Length).Trim().Replace(
-                            "$sourceName$", Path.GetFileNameWithoutExtension(file.SourcePath));
+                            "$sourceName$", Path.ChangeExtension(RelativeSourcePath(props, file), null).Replace(Path.DirectorySeparatorChar, '.'));
 
                         line = templateFile.ReadLine();
                         // Stops at "### END FILE" or at the end of the template. At end of file,
