@@ -210,7 +210,10 @@ namespace Calralio.ProjectLocalizer
                     XmlDocument doc = new XmlDocument();
                     // With no resolver, external DTDs and entities are not fetched during loading.
                     doc.XmlResolver = null;
-                    doc.Load(new StreamReader(files[file], this.encoding));
+                    using (StreamReader reader = new StreamReader(files[file], this.encoding))
+                    {
+                        doc.Load(reader);
+                    }
                     XmlNode xl = doc["localizer"];
                     if (xl == null)
                     {
@@ -254,7 +257,10 @@ namespace Calralio.ProjectLocalizer
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
-                    doc.Load(new StreamReader(files[file], this.encoding));
+                    using (StreamReader reader = new StreamReader(files[file], this.encoding))
+                    {
+                        doc.Load(reader);
+                    }
                     XmlNode xl = doc["localizer"];
                     if (xl == null)
                     {
