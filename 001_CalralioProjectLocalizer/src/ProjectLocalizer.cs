@@ -410,7 +410,7 @@ namespace Calralio.ProjectLocalizer
                             // Strips the literal's delimiters: @" for verbatim strings, or a
                             // single leading quote, then the closing quote, so "" gives an empty
                             // value.
-                            if (tmp.StartsWith("@\"") && (tmp.Length > 2))
+                            if (verbatim && (tmp.Length > 2))
                             {
                                 tmp = tmp.Substring(2);
                             }
