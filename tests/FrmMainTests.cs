@@ -12,15 +12,21 @@ namespace Calralio.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
+        /// <summary>
+        /// Gives the form's own properties, those its property grid shows, the sources as InputFiles.
+        /// </summary>
+        static void SetInputFiles(Form form, params string[] sources)
+        {
+            ((ProjectLocalizerProperties)Find<PropertyGrid>(form, "gridProperties").SelectedObject).InputFiles = ProjectLocalizerTests.WriteSources(sources);
+        }
+
         [Fact]
         public void UncheckingAFileLeavesItOutOfGeneration()
         {
             using (frmMain form = new frmMain())
             {
                 form.Show();
-                ProjectLocalizerProperties props = (ProjectLocalizerProperties)Find<PropertyGrid>(form, "gridProperties").SelectedObject;
-                props.InputFiles = ProjectLocalizerTests.WriteSources(
-                    "class A { string a = \"Hello\"; }\n", "class B { string b = \"Bye\"; }\n");
+                SetInputFiles(form, "class A { string a = \"Hello\"; }\n", "class B { string b = \"Bye\"; }\n");
                 Find<Button>(form, "butStart").PerformClick();
                 CheckedListBox files = Find<CheckedListBox>(form, "lstFiles");
 
@@ -37,8 +43,7 @@ namespace Calralio.Tests
             using (frmMain form = new frmMain())
             {
                 form.Show();
-                ProjectLocalizerProperties props = (ProjectLocalizerProperties)Find<PropertyGrid>(form, "gridProperties").SelectedObject;
-                props.InputFiles = ProjectLocalizerTests.WriteSources("class A { }\n");
+                SetInputFiles(form, "class A { }\n");
 
                 Find<CheckBox>(form, "chkShowFullPaths").Checked = false;
                 Find<Button>(form, "butStart").PerformClick();
@@ -53,8 +58,7 @@ namespace Calralio.Tests
             using (frmMain form = new frmMain())
             {
                 form.Show();
-                ProjectLocalizerProperties props = (ProjectLocalizerProperties)Find<PropertyGrid>(form, "gridProperties").SelectedObject;
-                props.InputFiles = ProjectLocalizerTests.WriteSources("class A { string z = \"Zebra\"; string a = \"Apple\"; }\n");
+                SetInputFiles(form, "class A { string z = \"Zebra\"; string a = \"Apple\"; }\n");
                 Find<Button>(form, "butStart").PerformClick();
                 CheckedListBox files = Find<CheckedListBox>(form, "lstFiles");
                 files.SelectedIndex = 0;
