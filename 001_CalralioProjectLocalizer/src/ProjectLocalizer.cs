@@ -46,27 +46,27 @@ namespace Calralio.ProjectLocalizer
                 Directory.CreateDirectory(props.LocalizersDir);
             }
 
-            string[] tmp = new string[0];
+            string[] sourceFiles = new string[0];
 
             if (props.InputType == ProjectLocalizerProperties.InputModes.Directory)
             {
                 if (props.ScanSubDirectories)
                 {
-                    List<string> l1 = new List<string>();
-                    GetFiles(props.InputDirectory, l1, props.SearchPattern ?? "*.*");
-                    tmp = l1.ToArray();
+                    List<string> foundFiles = new List<string>();
+                    GetFiles(props.InputDirectory, foundFiles, props.SearchPattern ?? "*.*");
+                    sourceFiles = foundFiles.ToArray();
                 }
                 else
                 {
-                    tmp = Directory.GetFiles(props.InputDirectory, props.SearchPattern ?? "*.*");
+                    sourceFiles = Directory.GetFiles(props.InputDirectory, props.SearchPattern ?? "*.*");
                 }
             }
             else if (props.InputType == ProjectLocalizerProperties.InputModes.Files)
             {
-                tmp = props.InputFiles;
+                sourceFiles = props.InputFiles;
             }
 
-            foreach (string input in tmp)
+            foreach (string input in sourceFiles)
             {
                 inclFiles.Add(PreProcess(props, input));
             }
@@ -76,14 +76,14 @@ namespace Calralio.ProjectLocalizer
 
         private static void GetFiles(string path, List<string> list, string pattern)
         {
-            string[] s1 = Directory.GetFiles(path, pattern);
-            string[] s2 = Directory.GetDirectories(path);
+            string[] files = Directory.GetFiles(path, pattern);
+            string[] directories = Directory.GetDirectories(path);
 
-            list.AddRange(s1);
+            list.AddRange(files);
 
-            foreach (string s in s2)
+            foreach (string directory in directories)
             {
-                GetFiles(s, list, pattern);
+                GetFiles(directory, list, pattern);
             }
         }
 
@@ -127,7 +127,6 @@ namespace Calralio.ProjectLocalizer
                             // as escapes.
                             if (escIgnore = (c == '@'))
                             {
-                                ushort read;
                                 do
                                 {
                                     block.Append(c);
@@ -135,10 +134,9 @@ namespace Calralio.ProjectLocalizer
                                     {
                                         break;
                                     }
-                                    read = Convert.ToUInt16(sr.Read());
-                                    c = Convert.ToChar(read);
+                                    c = Convert.ToChar(sr.Read());
                                 }
-                                while (read != '\"');
+                                while (c != '\"');
                             }
                         }
 
@@ -404,27 +402,27 @@ namespace Calralio.ProjectLocalizer
                         }
                         else if (cmd.ToString() == "contentXml")
                         {
-                            string tmp = currentBlock.BlockContent;
-                            bool verbatim = tmp.StartsWith("@\"");
+                            string content = currentBlock.BlockContent;
+                            bool verbatim = content.StartsWith("@\"");
 
                             // Strips the literal's delimiters: @" for verbatim strings, or a
                             // single leading quote, then the closing quote, so "" gives an empty
                             // value.
-                            if (verbatim && (tmp.Length > 2))
+                            if (verbatim && (content.Length > 2))
                             {
-                                tmp = tmp.Substring(2);
+                                content = content.Substring(2);
                             }
-                            else if (tmp.StartsWith("\"") && (tmp.Length > 1))
+                            else if (content.StartsWith("\"") && (content.Length > 1))
                             {
-                                tmp = tmp.Substring(1);
-                            }
-
-                            if (tmp.EndsWith("\"") && (tmp.Length > 0))
-                            {
-                                tmp = tmp.Substring(0, tmp.Length - 1);
+                                content = content.Substring(1);
                             }
 
-                            StringBuilder sb = new StringBuilder(tmp);
+                            if (content.EndsWith("\"") && (content.Length > 0))
+                            {
+                                content = content.Substring(0, content.Length - 1);
+                            }
+
+                            StringBuilder sb = new StringBuilder(content);
 
                             // '&' must be escaped first. If it came later, the '&' in "&lt;" and
                             // "&gt;" would be escaped again into "&amp;lt;".
@@ -507,11 +505,11 @@ namespace Calralio.ProjectLocalizer
                 {
                     // "### SET name = value" splits only on the first '=', so the value may itself
                     // contain '='. Only the getter key is acted on.
-                    string[] tmp = line.Substring("### SET".Length).Split(new char[] { '=' }, 2);
+                    string[] setting = line.Substring("### SET".Length).Split(new char[] { '=' }, 2);
 
-                    if (tmp[0].Trim() == "getter")
+                    if (setting[0].Trim() == "getter")
                     {
-                        props.getter = tmp[1].Trim();
+                        props.getter = setting[1].Trim();
                     }
                 }
                 else
@@ -542,7 +540,7 @@ namespace Calralio.ProjectLocalizer
                         if (templateBlock.Length > 0)
                         {
                             StreamWriter outputFile = new StreamWriter(
-                                Path.Combine(props.LocalizersDir, filename.ToString()),
+                                Path.Combine(props.LocalizersDir, filename),
                                 false,
                                 props.Encoding);
 
