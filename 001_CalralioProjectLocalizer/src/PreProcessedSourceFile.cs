@@ -89,7 +89,7 @@ namespace Calralio.ProjectLocalizer
 				variableName = SuggestedVariableName;
 				// Reads variableName, so it depends on the line above: an empty suggested name
 				// makes both flags start false.
-				useInSourceFile = createResource = SuggestedDoMe;
+				useInSourceFile = createResource = SuggestedCreateAndUse;
 			}
 		
 			/// <summary>
@@ -184,7 +184,7 @@ namespace Calralio.ProjectLocalizer
 			/// <summary>
 			/// Determinates whether this string is suggested to be both localized and used in source file.
 			/// </summary>
-			public bool SuggestedDoMe
+			public bool SuggestedCreateAndUse
 			{
 				get
 				{

@@ -144,9 +144,9 @@ namespace Calralio.ProjectLocalizer
         }
 
         [Serializable]
-        public class LocalizerNotLoadedFoundException : Exception
+        public class LocalizerNotLoadedException : Exception
         {
-            public LocalizerNotLoadedFoundException()
+            public LocalizerNotLoadedException()
             {
             }
 
