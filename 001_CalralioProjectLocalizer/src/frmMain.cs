@@ -67,12 +67,12 @@ namespace Calralio.ProjectLocalizer {
 			allStrings = null;
 			gridStrings.Rows.Clear();
 
-			foreach (PreProcessedSourceFile i in preFiles)
+			foreach (PreProcessedSourceFile file in preFiles)
 			{
 				// The flag is set before the item is added, so the list shows each file in the
 				// chosen path form.
-				i.ShowFullPath = chkShowFullPaths.Checked;
-				lstFiles.Items.Add(i, i.Included);
+				file.ShowFullPath = chkShowFullPaths.Checked;
+				lstFiles.Items.Add(file, file.Included);
 			}
 		}
 
@@ -94,11 +94,11 @@ namespace Calralio.ProjectLocalizer {
 				allStrings = file.AllStrings;
 				// Each row keeps its StringBlock in Tag, so CellEndEdit finds it even after the
 				// user sorts the grid by a column.
-				foreach (PreProcessedSourceFile.StringBlock sb in allStrings)
+				foreach (PreProcessedSourceFile.StringBlock block in allStrings)
 				{
 					// The argument order must match the column order: Create, Use, C & U, Line,
 					// Text, Variable.
-					gridStrings.Rows[gridStrings.Rows.Add(sb.CreateResource, sb.UseInSourceFile, sb.CreateAndUse, sb.LineNumber, sb.BlockContent, sb.VariableName)].Tag = sb;
+					gridStrings.Rows[gridStrings.Rows.Add(block.CreateResource, block.UseInSourceFile, block.CreateAndUse, block.LineNumber, block.BlockContent, block.VariableName)].Tag = block;
 				}
 			}
 		}

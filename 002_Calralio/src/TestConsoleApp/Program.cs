@@ -18,21 +18,21 @@ namespace TestConsoleApp
 
             List<int> numbers = new List<int>();
 
-            int temp = 0;
+            int number = 0;
             while (true)
             {
                 // ReadLine returns null at end of input, and TryParse fails on null, so closed
                 // input also takes this exit.
-                if (!int.TryParse(Console.ReadLine(), out temp))
+                if (!int.TryParse(Console.ReadLine(), out number))
                 {
                     Console.WriteLine(LC.Localizer.Program_YouAreVeryUnpoliteBoyYouHadToEnterINTEGERSLeave);
                     return;
                 }
                 // Zero is only the terminator and is never added, so it cannot be reported as the
                 // maximum.
-                if (temp == 0) break;
+                if (number == 0) break;
 
-                numbers.Add(temp);
+                numbers.Add(number);
             }
 
             Console.WriteLine(LC.Localizer.Program_TheGreatestNumberIsM + Max(numbers).ToString());
