@@ -12,8 +12,7 @@ namespace Calralio.ProjectLocalizer
     internal class XmlLocalizer
     {
         /// <summary>
-        /// Loads the string entries for one language, gathered from every *.xml file in
-        /// localizersDir.
+        /// The language whose entries, gathered from every *.xml file in localizersDir, are in data.
         /// </summary>
         private string languageName;
         private string localizersDir;
